@@ -14,7 +14,6 @@ namespace System.Data.SqlServerCe
         /// </summary>
         public SqlCeConnection(string connectionString)
         {
-            ConnectionString = connectionString;
             var builder = new DbConnectionStringBuilder();
             builder.ConnectionString = connectionString;
             string path = Convert.ToString(builder["Data Source"]);
@@ -25,28 +24,13 @@ namespace System.Data.SqlServerCe
             }
             if (Path.DirectorySeparatorChar != '\\')
                 path = path.Replace('\\', Path.DirectorySeparatorChar);
-            DataSource = path;
             // A missing database file is an error, as it is for the compact engine; SQLite would make a new one.
             Inner = new SqliteConnection("Data Source=" + path + ";Version=3;FailIfMissing=True");
-        }
-
-        public string ConnectionString { get; private set; }
-
-        public string DataSource { get; private set; }
-
-        public ConnectionState State
-        {
-            get { return Inner.State; }
         }
 
         public void Open()
         {
             Inner.Open();
-        }
-
-        public void Close()
-        {
-            Inner.Close();
         }
 
         public void Dispose()
