@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Leap.Timesheet.ObjectModel;
+using View = Leap.Timesheet.ObjectModel.View;
 using Application = Leap.Timesheet.ObjectModel.Application;
 
 namespace Leap.Timesheet.Providers {
