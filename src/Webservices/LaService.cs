@@ -25,7 +25,12 @@ namespace Leap.Timesheet.Webservices
         /// </summary>
         public void WS_TS_Staff_LogoutAsync(string version, string key, string firmCode, int connectionId, int staffId)
         {
-            InvokeAsync("WS_TS_Staff_Logout", new object[] { version, key, firmCode, connectionId, staffId }, null, null);
+            InvokeAsync("WS_TS_Staff_Logout", new object[] { version, key, firmCode, connectionId, staffId }, OnLogoutCompleted, null);
+        }
+
+        private void OnLogoutCompleted(object arg)
+        {
+            // Nobody waits for the logout, so its outcome is dropped.
         }
 
         [SoapDocumentMethod(Ns + "WS_TS_GetTerminal", RequestNamespace = Ns, ResponseNamespace = Ns, Use = SoapBindingUse.Literal, ParameterStyle = SoapParameterStyle.Wrapped)]
