@@ -93,7 +93,7 @@ namespace Leap.Timesheet.Providers
         {
           lbConn.Text = "Connected to LEAP Accounting Server";
         }
-        else if (srvSt == ServerStatus.Available)
+        else if (srvSt == ServerStatus.LtsAvailable)
         {
           lbConn.Text = "Connected to Portable Timesheet Server";
         }
