@@ -19,8 +19,7 @@ namespace Leap.Timesheet.Providers.Tests
 
         public DatabaseTests()
         {
-            _folder = Path.Combine(Path.GetTempPath(), "DatabaseTests" + Guid.NewGuid().ToString("N"));
-            Environment.SetEnvironmentVariable("LEAP_TIMESHEET_DATA", _folder);
+            _folder = Ui.NewDataFolder();
             _provider = new SqlCeDataProvider();
             Application.Instance.DataProvider = _provider;
         }
