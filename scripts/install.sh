@@ -1,0 +1,8 @@
+#!/bin/sh
+# Installs what the build and the runs need from Debian's packages: Mono with Windows Forms,
+# System.Web.Services and Mono.Data.Sqlite, libgdiplus, Xvfb, and CUPS with its PDF printer.
+set -e
+export DEBIAN_FRONTEND=noninteractive
+apt-get update -q
+apt-get install -y -q --no-install-recommends mono-complete libmono-sqlite4.0-cil libsqlite3-0 libgdiplus \
+    xvfb xauth cups cups-client printer-driver-cups-pdf
