@@ -60,9 +60,9 @@ namespace Leap.Timesheet.Providers.Tests
                 provider.GiveInformation("Done", "Information");
 
                 App.MainForm = null;
+                Assert.Equal(5, owners.Count);
+                Assert.All(owners, o => Assert.Same(main, o));
             }
-            Assert.Equal(5, owners.Count);
-            Assert.All(owners, o => Assert.NotNull(o));
         }
 
         [Fact]
