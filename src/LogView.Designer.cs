@@ -651,12 +651,12 @@ namespace Leap.Timesheet.Providers
       // dgvSessionMessage
       // 
       this.dgvSessionMessage.AutoGenerateColumns = false;
-      this.dgvSessionMessage.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
       this.dgvSessionMessage.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
       this.dgvSessionMessage.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
       this.dgvSessionMessage.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             this.dateTimeDataGridViewTextBoxColumn1,
             this.messageDataGridViewTextBoxColumn1});
+      this.dgvSessionMessage.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
       this.dgvSessionMessage.DataSource = this.bsSessionMessage;
       this.dgvSessionMessage.Location = new System.Drawing.Point(13, 19);
       this.dgvSessionMessage.MultiSelect = false;
@@ -924,7 +924,7 @@ namespace Leap.Timesheet.Providers
       this.tabPgDataAnalyser.TabIndex = 4;
       this.tabPgDataAnalyser.Text = "Data Analyser";
       this.tabPgDataAnalyser.UseVisualStyleBackColor = true;
-      this.tabPgDataAnalyser.Enter += new System.EventHandler(this.tabPgDataAnalyser_Enter);
+      this.tabControl1.Selected += new System.Windows.Forms.TabControlEventHandler(this.tabPgDataAnalyser_Enter);
       // 
       // btnCancel
       // 

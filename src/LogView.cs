@@ -443,6 +443,7 @@ namespace Leap.Timesheet.Providers
 
     private void tabPgDataAnalyser_Enter(object sender, EventArgs e)
     {
+      if (tabControl1.SelectedTab != tabPgDataAnalyser) return;
       try
       {
         tbQuery.Text = String.Empty;
