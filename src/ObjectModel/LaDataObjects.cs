@@ -1,10 +1,13 @@
 using System;
+using System.Xml.Serialization;
 
 namespace Leap.Timesheet.ObjectModel
 {
     /// <summary>
     /// One line of a list download: a record's id and the sequence number of its last change.
     /// </summary>
+    [XmlInclude(typeof(LaMatterListItem))]
+    [XmlInclude(typeof(LaEntryListItem))]
     public class LaListItem
     {
         public int Id { get; set; }

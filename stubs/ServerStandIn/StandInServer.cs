@@ -1,4 +1,5 @@
 // Stand-in for the accounting server's and the portable timesheet server's SOAP endpoints: both served on one port.
+using System;
 using System.IO;
 using Leap.Timesheet.Webservices;
 
@@ -21,7 +22,9 @@ namespace ServerStandIn
         /// </summary>
         public void Start(int port)
         {
-            Start(port, Path.Combine(Path.GetDirectoryName(typeof(StandInServer).Assembly.Location), DataFileName));
+            // CodeBase names the original folder also when the assembly runs from a shadow copy.
+            string folder = Path.GetDirectoryName(new Uri(typeof(StandInServer).Assembly.CodeBase).LocalPath);
+            Start(port, Path.Combine(folder, DataFileName));
         }
 
         public void Start(int port, string dataFile)
