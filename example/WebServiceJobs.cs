@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Xml.Serialization;
 using Leap.Timesheet.Common;
 using Leap.Timesheet.ObjectModel;
 using Leap.Timesheet.ObjectModel.DataObjects.Server;
@@ -26,7 +27,11 @@ namespace Leap.Timesheet.Example
 
         static void Show(object result)
         {
-            Console.WriteLine(result == null ? "(nothing)" : XmlHelper.Serialize(result));
+            if (result == null)
+                Console.WriteLine("(nothing)");
+            else
+                new XmlSerializer(result.GetType()).Serialize(Console.Out, result);
+            Console.WriteLine();
         }
 
         static int[] IdList(string csv)
@@ -40,9 +45,18 @@ namespace Leap.Timesheet.Example
             return int.TryParse(Arg(args, index), out value) ? value : 0;
         }
 
-        /// <summary>Logs on with USER PASSWORD and keeps the connection id; null when refused.</summary>
+        /// <summary>
+        /// Logs on with USER PASSWORD and keeps the connection id; null when refused. Without a
+        /// stored firm code the server's own is taken, as the setup job would store it.
+        /// </summary>
         static LaLogOnResponse LaLogOn(string[] args)
         {
+            ServerSettings settings = Application.Instance.ServerSettings;
+            if (string.IsNullOrEmpty(settings.FirmCode))
+            {
+                LaInfo info = La.FetchInfo(settings.Address);
+                settings.FirmCode = info != null ? info.FirmCode : null;
+            }
             LaLogOnResponse response = La.LogOn(Arg(args, 0), Arg(args, 1), Environment.MachineName);
             if (response == null)
             {
@@ -66,7 +80,11 @@ namespace Leap.Timesheet.Example
         {
             LaLogOnResponse response = LaLogOn(args);
             if (response != null)
+            {
                 Console.WriteLine("Log off sent: " + La.LogOff(response.Staff.Id));
+                // The log off goes out in the background; give it time before the program ends.
+                System.Threading.Thread.Sleep(1000);
+            }
         }
 
         /// <summary>

@@ -108,6 +108,11 @@ namespace Leap.Timesheet.Providers.Tests
             for (int i = 0; i < 100 && _server.Store.Connections.ContainsKey(response.ConnectionId); i++) Thread.Sleep(50);
             Assert.False(_server.Store.Connections.ContainsKey(response.ConnectionId));
             Assert.Throws<InvalidConnectionIdException>(() => provider.FetchClientList(0));
+
+            _server.Store.Data.MaxConcurrentUsers = 1;
+            int first = provider.LogOn("efox", "fox9", "PC3").ConnectionId;
+            Assert.NotEqual(first, provider.LogOn("efox", "fox9", "PC3").ConnectionId);
+            Assert.Throws<LicenseException>(() => provider.LogOn("abrown", "brown7", "PC1"));
         }
 
         [Fact]

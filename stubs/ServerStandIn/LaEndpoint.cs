@@ -125,14 +125,14 @@ namespace ServerStandIn
                 {
                     Fail("ERROR: Invalid User Name or Password.", 4, out errorDescription, out statusNumber, out statusDescription);
                 }
-                else if (Data.MaxConcurrentUsers > 0 && _store.Connections.Count >= Data.MaxConcurrentUsers)
+                else if (Data.MaxConcurrentUsers > 0 && _store.OtherConnections(staff.Id, machineName) >= Data.MaxConcurrentUsers)
                 {
                     Fail("ERROR: You Have Exceeded the Maximum Number of Concurrent Users.", 5, out errorDescription, out statusNumber, out statusDescription);
                 }
                 else
                 {
                     _store.TerminalOf(machineName).StaffId = staff.Id;
-                    connectionId = _store.OpenConnection(staff.Id);
+                    connectionId = _store.OpenConnection(staff.Id, machineName);
                     data = Store.Bytes(staff.Record);
                     Succeed(out errorDescription, out statusNumber, out statusDescription);
                 }

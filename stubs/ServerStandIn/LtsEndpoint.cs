@@ -75,7 +75,7 @@ namespace ServerStandIn
                 StaffEntry staff = Admit(auth) ? _store.FindStaff(usr, pwd) : null;
                 if (staff == null) return new byte[0];
                 _store.TerminalOf(machineName).StaffId = staff.Id;
-                return Store.Bytes(new LaLogOnResponse(staff.Record, _store.OpenConnection(staff.Id)));
+                return Store.Bytes(new LaLogOnResponse(staff.Record, _store.OpenConnection(staff.Id, machineName)));
             }
         }
 
@@ -86,7 +86,7 @@ namespace ServerStandIn
                 Terminal terminal = Data.Terminals.FirstOrDefault(t => string.Equals(t.MachineName, machineName, StringComparison.OrdinalIgnoreCase));
                 StaffEntry staff = Admit(auth) && terminal != null ? Data.Staff.FirstOrDefault(s => s.Id == terminal.StaffId) : null;
                 if (staff == null) return new byte[0];
-                return Store.Bytes(new LaLogOnResponse(staff.Record, _store.OpenConnection(staff.Id)));
+                return Store.Bytes(new LaLogOnResponse(staff.Record, _store.OpenConnection(staff.Id, machineName)));
             }
         }
 

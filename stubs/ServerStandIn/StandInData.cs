@@ -110,6 +110,7 @@ namespace ServerStandIn
         public readonly StandInData Data;
         public readonly Dictionary<string, Kind> Kinds;
         public readonly Dictionary<int, int> Connections = new Dictionary<int, int>();
+        private readonly Dictionary<int, string> _connectionMachines = new Dictionary<int, string>();
         public string LaAddress;
         private int _sequence;
         private int _nextConnectionId = 1001;
@@ -152,10 +153,27 @@ namespace ServerStandIn
             return ++_sequence;
         }
 
-        public int OpenConnection(int staffId)
+        /// <summary>
+        /// The connections that a logon of the staff member on that machine would leave open.
+        /// </summary>
+        public int OtherConnections(int staffId, string machineName)
         {
+            return Connections.Count(c => c.Value != staffId || _connectionMachines[c.Key] != machineName);
+        }
+
+        /// <summary>
+        /// A new connection for the staff member on that machine; it replaces the one they had
+        /// there before.
+        /// </summary>
+        public int OpenConnection(int staffId, string machineName)
+        {
+            foreach (int old in Connections.Keys.Where(c => Connections[c] == staffId && _connectionMachines[c] == machineName).ToList())
+            {
+                Connections.Remove(old);
+            }
             int id = _nextConnectionId++;
             Connections[id] = staffId;
+            _connectionMachines[id] = machineName;
             return id;
         }
 
