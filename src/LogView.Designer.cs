@@ -650,6 +650,7 @@ namespace Leap.Timesheet.Providers
       // 
       // dgvSessionMessage
       // 
+      this.dgvSessionMessage.AllowUserToAddRows = false;
       this.dgvSessionMessage.AutoGenerateColumns = false;
       this.dgvSessionMessage.AutoSizeRowsMode = System.Windows.Forms.DataGridViewAutoSizeRowsMode.AllCells;
       this.dgvSessionMessage.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
