@@ -6,18 +6,20 @@ using System.Windows.Forms;
 namespace Leap.Timesheet.Providers
 {
     /// <summary>
-    /// Asks for one date on a calendar that opens on today.
+    /// Asks for one date, starting on today. A date picker rather than a calendar, since Mono's
+    /// calendar control draws no day numbers.
     /// </summary>
     public class SelectDateDialog : Form
     {
         private IContainer components;
-        private MonthCalendar monthCalendar;
+        private DateTimePicker dtpDate;
         private Button btnOK;
         private Button btnCancel;
 
         public SelectDateDialog()
         {
             InitializeComponent();
+            dtpDate.Value = DateTime.Today;
         }
 
         /// <returns>The chosen date without a time of day; DateTime.MinValue when cancelled</returns>
@@ -25,7 +27,7 @@ namespace Leap.Timesheet.Providers
         {
             if (ShowDialog() == DialogResult.OK)
             {
-                return monthCalendar.SelectionStart.Date;
+                return dtpDate.Value.Date;
             }
             return DateTime.MinValue;
         }
@@ -41,22 +43,23 @@ namespace Leap.Timesheet.Providers
 
         private void InitializeComponent()
         {
-            this.monthCalendar = new MonthCalendar();
+            this.dtpDate = new DateTimePicker();
             this.btnOK = new Button();
             this.btnCancel = new Button();
             this.SuspendLayout();
             // 
-            // monthCalendar
+            // dtpDate
             // 
-            this.monthCalendar.Location = new Point(12, 12);
-            this.monthCalendar.MaxSelectionCount = 1;
-            this.monthCalendar.Name = "monthCalendar";
-            this.monthCalendar.TabIndex = 0;
+            this.dtpDate.Format = DateTimePickerFormat.Short;
+            this.dtpDate.Location = new Point(12, 12);
+            this.dtpDate.Name = "dtpDate";
+            this.dtpDate.Size = new Size(156, 20);
+            this.dtpDate.TabIndex = 0;
             // 
             // btnOK
             // 
             this.btnOK.DialogResult = DialogResult.OK;
-            this.btnOK.Location = new Point(40, 180);
+            this.btnOK.Location = new Point(12, 44);
             this.btnOK.Name = "btnOK";
             this.btnOK.Size = new Size(75, 23);
             this.btnOK.TabIndex = 1;
@@ -66,7 +69,7 @@ namespace Leap.Timesheet.Providers
             // btnCancel
             // 
             this.btnCancel.DialogResult = DialogResult.Cancel;
-            this.btnCancel.Location = new Point(121, 180);
+            this.btnCancel.Location = new Point(93, 44);
             this.btnCancel.Name = "btnCancel";
             this.btnCancel.Size = new Size(75, 23);
             this.btnCancel.TabIndex = 2;
@@ -79,8 +82,8 @@ namespace Leap.Timesheet.Providers
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.CancelButton = this.btnCancel;
-            this.ClientSize = new Size(208, 215);
-            this.Controls.Add(this.monthCalendar);
+            this.ClientSize = new Size(180, 79);
+            this.Controls.Add(this.dtpDate);
             this.Controls.Add(this.btnOK);
             this.Controls.Add(this.btnCancel);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;

@@ -113,7 +113,7 @@ namespace Leap.Timesheet.Providers.Tests
 
             Ui.WhenShown<SelectDateDialog>(d =>
             {
-                Ui.Find<MonthCalendar>(d, "monthCalendar").SetDate(day.AddHours(10));
+                Ui.Find<DateTimePicker>(d, "dtpDate").Value = day.AddHours(10);
                 Ui.Find<Button>(d, "btnOK").PerformClick();
             });
             Assert.Equal(day, provider.SelectDate());
