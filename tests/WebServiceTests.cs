@@ -247,7 +247,17 @@ namespace Leap.Timesheet.Providers.Tests
             _app.ServerSettings = new ServerSettings { FirmCode = firmCode };
             _warnings.Clear();
             _quits = 0;
-            new SetupProvider().SetupLaServerSettings();
+            // Quit ends Windows Forms' message loops unless an open form refuses to close; this
+            // one refuses, so the dialogs of later tests still run.
+            using (var guard = new System.Windows.Forms.Form { ShowInTaskbar = false, Text = "guard" })
+            {
+                System.Windows.Forms.FormClosingEventHandler refuse = (s, e) => e.Cancel = true;
+                guard.FormClosing += refuse;
+                guard.Show();
+                new SetupProvider().SetupLaServerSettings();
+                guard.FormClosing -= refuse;
+                guard.Close();
+            }
         }
 
         static string LocalSettings(string address)
