@@ -146,6 +146,7 @@ namespace Leap.Timesheet.Providers.Tests
             Ui.NewDataFolder();
             var configuration = new XmlConfigurationProvider();
             App.ConfigurationProvider = configuration;
+            Ui.ReadAppConfigAgain();
             App.LaDataProvider = new LaDataProvider();
             App.LtsDataProvider = new LtsDataProvider();
             App.ServerSettings = new ServerSettings { Address = "http://127.0.0.1:1/la", FirmCode = "1001", TimesheetServer = new TimesheetServer { Address = "http://127.0.0.1:1/lts" } };

@@ -32,11 +32,8 @@ namespace Leap.Timesheet.Providers.Tests
             _folder = Ui.NewDataFolder();
             // The versions list and the folder icon are read relative to the current directory.
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Ui.ReadAppConfigAgain();
             _app.LaDataProvider = new LaDataProvider();
-            // In the test host the first web-service call swaps the configuration system, so App.config's
-            // ping timeout reads back as 0 from then on (the program keeps it). Set one that also covers
-            // the stand-in server's slow first answer.
-            typeof(LaDataProvider).GetField("_pingServiceTimeout", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_app.LaDataProvider, 20000);
             _app.LtsDataProvider = new LtsDataProvider();
             _app.ServerSettings = new ServerSettings { Address = Unreachable + "la", TimesheetServer = new TimesheetServer { Address = Unreachable + "lts" } };
             _app.DataProvider = new SqlCeDataProvider();

@@ -30,7 +30,7 @@ namespace Leap.Timesheet.Providers.Tests
 
         public WebServiceTests()
         {
-            ReadAppConfigAgain();
+            Ui.ReadAppConfigAgain();
             Ui.NewDataFolder();
             var probe = new TcpListener(IPAddress.Loopback, 0);
             probe.Start();
@@ -44,18 +44,6 @@ namespace Leap.Timesheet.Providers.Tests
             _app.UserSettings = new UserSettings { DownloadDays = 0 };
             _app.NotificationProvider = new Warnings(_warnings);
             _app.Quitting += OnQuitting;
-        }
-
-        /// <summary>
-        /// Mono hands ConfigurationManager over to System.Web's configuration at the first SOAP
-        /// call, which no longer reads this assembly's App.config, where LaDataProvider finds its
-        /// timeouts. A new client configuration system reads it again.
-        /// </summary>
-        static void ReadAppConfigAgain()
-        {
-            Type client = typeof(ConfigurationManager).Assembly.GetType("System.Configuration.ClientConfigurationSystem");
-            MethodInfo change = typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", BindingFlags.NonPublic | BindingFlags.Static);
-            if (client != null && change != null) change.Invoke(null, new[] { Activator.CreateInstance(client, true) });
         }
 
         public void Dispose()
@@ -247,17 +235,7 @@ namespace Leap.Timesheet.Providers.Tests
             _app.ServerSettings = new ServerSettings { FirmCode = firmCode };
             _warnings.Clear();
             _quits = 0;
-            // Quit ends Windows Forms' message loops unless an open form refuses to close; this
-            // one refuses, so the dialogs of later tests still run.
-            using (var guard = new System.Windows.Forms.Form { ShowInTaskbar = false, Text = "guard" })
-            {
-                System.Windows.Forms.FormClosingEventHandler refuse = (s, e) => e.Cancel = true;
-                guard.FormClosing += refuse;
-                guard.Show();
-                new SetupProvider().SetupLaServerSettings();
-                guard.FormClosing -= refuse;
-                guard.Close();
-            }
+            new SetupProvider().SetupLaServerSettings();
         }
 
         static string LocalSettings(string address)

@@ -44,7 +44,7 @@ namespace Leap.Timesheet.ObjectModel
         }
 
         /// <summary>
-        /// Raised by Quit, before the message loop is told to end.
+        /// Raised by Quit, before the running message loop is told to end.
         /// </summary>
         public event EventHandler Quitting;
 
@@ -156,7 +156,8 @@ namespace Leap.Timesheet.ObjectModel
         {
             if (Quitting != null)
                 Quitting(this, EventArgs.Empty);
-            System.Windows.Forms.Application.Exit();
+            if (System.Windows.Forms.Application.MessageLoop)
+                System.Windows.Forms.Application.Exit();
         }
     }
 }
