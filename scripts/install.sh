@@ -4,5 +4,5 @@
 set -e
 export DEBIAN_FRONTEND=noninteractive
 apt-get update -q
-apt-get install -y -q --no-install-recommends mono-complete libmono-sqlite4.0-cil libsqlite3-0 libgdiplus \
+apt-get install -y -q mono-complete libmono-sqlite4.0-cil libsqlite3-0 libgdiplus \
     xvfb xauth cups cups-client printer-driver-cups-pdf
