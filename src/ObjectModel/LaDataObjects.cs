@@ -77,30 +77,30 @@ namespace Leap.Timesheet.ObjectModel
         public LaEntryListItem[] Items { get; set; }
     }
 
-    public class LaTimeEntry
+    /// <summary>
+    /// What time entries and cost recoveries carry alike.
+    /// </summary>
+    public abstract class LaEntry
     {
         public int Id { get; set; }
         public string Uuid { get; set; }
         public int MatterId { get; set; }
         public int StaffId { get; set; }
-        public int TaskId { get; set; }
         public DateTime Date { get; set; }
-        public int Units { get; set; }
         public string Description { get; set; }
         public string Comments { get; set; }
     }
 
-    public class LaCostRecovery
+    public class LaTimeEntry : LaEntry
     {
-        public int Id { get; set; }
-        public string Uuid { get; set; }
-        public int MatterId { get; set; }
-        public int StaffId { get; set; }
+        public int TaskId { get; set; }
+        public int Units { get; set; }
+    }
+
+    public class LaCostRecovery : LaEntry
+    {
         public int PaymentMethodId { get; set; }
-        public DateTime Date { get; set; }
         public decimal Amount { get; set; }
-        public string Description { get; set; }
-        public string Comments { get; set; }
     }
 
     public class LaTimeEntryMultiple

@@ -258,7 +258,7 @@ namespace ServerStandIn
         {
             Answer(firmCode, connectionId, () => new LaMatterTimeEntryList
             {
-                Items = Store.LastOfMatter(Data.TimeEntries, t => t.MatterId, t => t.Date, matterId, numberOfRecords).Select(Store.EntryItem).ToArray()
+                Items = Store.LastOfMatter(Data.TimeEntries, matterId, numberOfRecords).Select(Store.EntryItem).ToArray()
             }, ref errorDescription, ref statusNumber, ref statusDescription, ref data);
         }
 
@@ -266,7 +266,7 @@ namespace ServerStandIn
         {
             Answer(firmCode, connectionId, () => new LaMatterCostRecoveryList
             {
-                Items = Store.LastOfMatter(Data.CostRecoveries, c => c.MatterId, c => c.Date, matterId, numberOfRecords).Select(Store.EntryItem).ToArray()
+                Items = Store.LastOfMatter(Data.CostRecoveries, matterId, numberOfRecords).Select(Store.EntryItem).ToArray()
             }, ref errorDescription, ref statusNumber, ref statusDescription, ref data);
         }
 
@@ -274,7 +274,7 @@ namespace ServerStandIn
         {
             Answer(firmCode, connectionId, () => new LaTimeEntryList
             {
-                Items = Store.EntriesAfter(Data.TimeEntries, t => t.StaffId, t => t.Date, staffId, sequenceNumber, invoiceSequenceNumber, limitDays)
+                Items = Store.EntriesAfter(Data.TimeEntries, staffId, sequenceNumber, invoiceSequenceNumber, limitDays)
                              .Where(e => matterId <= 0 || e.Record.MatterId == matterId).Select(Store.EntryItem).ToArray()
             }, ref errorDescription, ref statusNumber, ref statusDescription, ref data);
         }
@@ -283,38 +283,32 @@ namespace ServerStandIn
         {
             Answer(firmCode, connectionId, () => new LaCostRecoveryList
             {
-                Items = Store.EntriesAfter(Data.CostRecoveries, c => c.StaffId, c => c.Date, staffId, sequenceNumber, invoiceSequenceNumber, limitDays)
+                Items = Store.EntriesAfter(Data.CostRecoveries, staffId, sequenceNumber, invoiceSequenceNumber, limitDays)
                              .Where(e => matterId <= 0 || e.Record.MatterId == matterId).Select(Store.EntryItem).ToArray()
             }, ref errorDescription, ref statusNumber, ref statusDescription, ref data);
         }
 
         public void WS_TS_SaveTimeEntry(string version, string key, string firmCode, int id, string xml, string description, string comments, int connectionId, ref string errorDescription, ref int statusNumber, ref string statusDescription, ref int codeUnique, ref int lacSequenceNumber, ref int invoiceStatusSequenceNumber)
         {
-            lock (_store)
-            {
-                if (!Admit(firmCode, connectionId, out errorDescription, out statusNumber, out statusDescription)) return;
-                LaTimeEntry entry = Leap.Timesheet.Common.XmlHelper.Deserialize<LaTimeEntry>(xml);
-                if (!_store.MatterExists(entry.MatterId))
-                {
-                    Fail("ERROR: Matter " + entry.MatterId + " not found.", 7, out errorDescription, out statusNumber, out statusDescription);
-                    return;
-                }
-                entry.Description = description;
-                entry.Comments = comments;
-                if (entry.StaffId <= 0) entry.StaffId = _store.Connections[connectionId];
-                Entry<LaTimeEntry> kept = _store.Keep(Data.TimeEntries, entry, t => t.Uuid, (t, newId) => t.Id = newId);
-                codeUnique = kept.Id;
-                lacSequenceNumber = kept.Seq;
-                invoiceStatusSequenceNumber = kept.InvoiceStatusSeq;
-            }
+            SaveEntry(Data.TimeEntries, firmCode, xml, description, comments, connectionId, out errorDescription, out statusNumber, out statusDescription, ref codeUnique, ref lacSequenceNumber, ref invoiceStatusSequenceNumber);
         }
 
         public void WS_TS_SaveCostRecovery(string version, string key, string firmCode, int id, string xml, string description, string comments, int connectionId, ref string errorDescription, ref int statusNumber, ref string statusDescription, ref int codeUnique, ref int lacSequenceNumber, ref int invoiceStatusSequenceNumber)
         {
+            SaveEntry(Data.CostRecoveries, firmCode, xml, description, comments, connectionId, out errorDescription, out statusNumber, out statusDescription, ref codeUnique, ref lacSequenceNumber, ref invoiceStatusSequenceNumber);
+        }
+
+        /// <summary>
+        /// Stores the time entry or cost recovery sent as XML, with the description and comments
+        /// sent beside it, when its matter is known.
+        /// </summary>
+        private void SaveEntry<T>(List<Entry<T>> entries, string firmCode, string xml, string description, string comments, int connectionId, out string errorDescription, out int statusNumber, out string statusDescription, ref int codeUnique, ref int lacSequenceNumber, ref int invoiceStatusSequenceNumber)
+            where T : LaEntry
+        {
             lock (_store)
             {
                 if (!Admit(firmCode, connectionId, out errorDescription, out statusNumber, out statusDescription)) return;
-                LaCostRecovery entry = Leap.Timesheet.Common.XmlHelper.Deserialize<LaCostRecovery>(xml);
+                T entry = Leap.Timesheet.Common.XmlHelper.Deserialize<T>(xml);
                 if (!_store.MatterExists(entry.MatterId))
                 {
                     Fail("ERROR: Matter " + entry.MatterId + " not found.", 7, out errorDescription, out statusNumber, out statusDescription);
@@ -323,7 +317,7 @@ namespace ServerStandIn
                 entry.Description = description;
                 entry.Comments = comments;
                 if (entry.StaffId <= 0) entry.StaffId = _store.Connections[connectionId];
-                Entry<LaCostRecovery> kept = _store.Keep(Data.CostRecoveries, entry, c => c.Uuid, (c, newId) => c.Id = newId);
+                Entry<T> kept = _store.Keep(entries, entry);
                 codeUnique = kept.Id;
                 lacSequenceNumber = kept.Seq;
                 invoiceStatusSequenceNumber = kept.InvoiceStatusSeq;

@@ -237,7 +237,7 @@ namespace ServerStandIn
         {
             return Answer(auth, () => new LaTimeEntryList
             {
-                Items = Store.EntriesAfter(Data.TimeEntries, t => t.StaffId, t => t.Date, staffBilledByCu, seqNumber, invStatusSeqNumber, downloadDays).Select(Store.EntryItem).ToArray()
+                Items = Store.EntriesAfter(Data.TimeEntries, staffBilledByCu, seqNumber, invStatusSeqNumber, downloadDays).Select(Store.EntryItem).ToArray()
             });
         }
 
@@ -245,7 +245,7 @@ namespace ServerStandIn
         {
             return Answer(auth, () => new LaCostRecoveryList
             {
-                Items = Store.EntriesAfter(Data.CostRecoveries, c => c.StaffId, c => c.Date, staffBilledByCu, seqNumber, invStatusSeqNumber, downloadDays).Select(Store.EntryItem).ToArray()
+                Items = Store.EntriesAfter(Data.CostRecoveries, staffBilledByCu, seqNumber, invStatusSeqNumber, downloadDays).Select(Store.EntryItem).ToArray()
             });
         }
 
@@ -263,7 +263,7 @@ namespace ServerStandIn
         {
             return Answer(auth, () => new LaTimeEntryMultiple
             {
-                TimeEntries = Store.LastOfMatter(Data.TimeEntries, t => t.MatterId, t => t.Date, matterCu, numberOfRecords).Select(e => e.Record).ToArray()
+                TimeEntries = Store.LastOfMatter(Data.TimeEntries, matterCu, numberOfRecords).Select(e => e.Record).ToArray()
             });
         }
 
@@ -271,7 +271,7 @@ namespace ServerStandIn
         {
             return Answer(auth, () => new LaCostRecoveryMultiple
             {
-                CostRecoveries = Store.LastOfMatter(Data.CostRecoveries, c => c.MatterId, c => c.Date, matterCu, numberOfRecords).Select(e => e.Record).ToArray()
+                CostRecoveries = Store.LastOfMatter(Data.CostRecoveries, matterCu, numberOfRecords).Select(e => e.Record).ToArray()
             });
         }
 
@@ -287,36 +287,36 @@ namespace ServerStandIn
 
         public byte[] SaveTimeEntries(byte[] auth, byte[] multi)
         {
-            return Save(auth, Store.Read<LaTimeEntryMultiple>(multi).TimeEntries, Data.TimeEntries, t => t.MatterId, t => t.Uuid, (t, id) => t.Id = id);
+            return Save(auth, Store.Read<LaTimeEntryMultiple>(multi).TimeEntries, Data.TimeEntries);
         }
 
         public byte[] SaveCostRecoveries(byte[] auth, byte[] multi)
         {
-            return Save(auth, Store.Read<LaCostRecoveryMultiple>(multi).CostRecoveries, Data.CostRecoveries, c => c.MatterId, c => c.Uuid, (c, id) => c.Id = id);
+            return Save(auth, Store.Read<LaCostRecoveryMultiple>(multi).CostRecoveries, Data.CostRecoveries);
         }
 
         /// <summary>
         /// Stores every record when all name a known matter; otherwise stores none and says which
         /// matter is missing.
         /// </summary>
-        private byte[] Save<T>(byte[] auth, T[] records, List<Entry<T>> entries, Func<T, int> matterOf, Func<T, string> uuidOf, Action<T, int> setId)
+        private byte[] Save<T>(byte[] auth, T[] records, List<Entry<T>> entries) where T : LaEntry
         {
             lock (_store)
             {
                 records = records ?? new T[0];
                 var response = new ResponseMessage();
-                T unknown = records.FirstOrDefault(r => !_store.MatterExists(matterOf(r)));
+                T unknown = records.FirstOrDefault(r => !_store.MatterExists(r.MatterId));
                 if (!Admit(auth))
                 {
                     response.Message = "Authentication failed.";
                 }
                 else if (unknown != null)
                 {
-                    response.Message = "Matter " + matterOf(unknown) + " not found.";
+                    response.Message = "Matter " + unknown.MatterId + " not found.";
                 }
                 else
                 {
-                    response.Ids = records.Select(r => _store.Keep(entries, r, uuidOf, setId).Id).ToArray();
+                    response.Ids = records.Select(r => _store.Keep(entries, r).Id).ToArray();
                     response.Success = true;
                     response.Message = response.Ids.Length + " saved.";
                 }

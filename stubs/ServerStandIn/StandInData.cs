@@ -223,20 +223,20 @@ namespace ServerStandIn
         /// Time entries or cost recoveries changed after either sequence number, of one staff
         /// member when staffId is positive, and dated within the last limitDays when positive.
         /// </summary>
-        public static IEnumerable<Entry<T>> EntriesAfter<T>(List<Entry<T>> entries, Func<T, int> staffOf, Func<T, DateTime> dateOf,
-                                                             int staffId, int sequenceNumber, int invoiceSequenceNumber, int limitDays)
+        public static IEnumerable<Entry<T>> EntriesAfter<T>(List<Entry<T>> entries, int staffId, int sequenceNumber, int invoiceSequenceNumber, int limitDays)
+            where T : LaEntry
         {
-            return entries.Where(e => (staffId <= 0 || staffOf(e.Record) == staffId)
+            return entries.Where(e => (staffId <= 0 || e.Record.StaffId == staffId)
                                       && (e.Seq > sequenceNumber || e.InvoiceStatusSeq > invoiceSequenceNumber)
-                                      && (limitDays <= 0 || dateOf(e.Record) >= DateTime.Today.AddDays(-limitDays)));
+                                      && (limitDays <= 0 || e.Record.Date >= DateTime.Today.AddDays(-limitDays)));
         }
 
         /// <summary>
         /// The newest entries of a matter: latest date first, then latest change.
         /// </summary>
-        public static IEnumerable<Entry<T>> LastOfMatter<T>(List<Entry<T>> entries, Func<T, int> matterOf, Func<T, DateTime> dateOf, int matterId, int count)
+        public static IEnumerable<Entry<T>> LastOfMatter<T>(List<Entry<T>> entries, int matterId, int count) where T : LaEntry
         {
-            return entries.Where(e => matterOf(e.Record) == matterId).OrderByDescending(e => dateOf(e.Record)).ThenByDescending(e => e.Seq).Take(count);
+            return entries.Where(e => e.Record.MatterId == matterId).OrderByDescending(e => e.Record.Date).ThenByDescending(e => e.Seq).Take(count);
         }
 
         public bool MatterExists(int matterId)
@@ -248,21 +248,21 @@ namespace ServerStandIn
         /// Stores a time entry or cost recovery under a new sequence number: the one with the same
         /// UUID, or else the same positive id, is replaced; any other gets the next free id.
         /// </summary>
-        public Entry<T> Keep<T>(List<Entry<T>> entries, T record, Func<T, string> uuidOf, Action<T, int> setId)
+        public Entry<T> Keep<T>(List<Entry<T>> entries, T record) where T : LaEntry
         {
-            string uuid = uuidOf(record);
-            int id = (int)typeof(T).GetProperty("Id").GetValue(record, null);
-            Entry<T> entry = entries.FirstOrDefault(e => !string.IsNullOrEmpty(uuid) && uuidOf(e.Record) == uuid)
+            string uuid = record.Uuid;
+            int id = record.Id;
+            Entry<T> entry = entries.FirstOrDefault(e => !string.IsNullOrEmpty(uuid) && e.Record.Uuid == uuid)
                              ?? entries.FirstOrDefault(e => id > 0 && e.Id == id);
             if (entry == null)
             {
                 entry = new Entry<T>();
-                setId(record, entries.Select(e => e.Id).DefaultIfEmpty(0).Max() + 1);
+                record.Id = entries.Select(e => e.Id).DefaultIfEmpty(0).Max() + 1;
                 entries.Add(entry);
             }
             else
             {
-                setId(record, entry.Id);
+                record.Id = entry.Id;
             }
             entry.Record = record;
             entry.Seq = NextSequence();
