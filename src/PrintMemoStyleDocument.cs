@@ -23,6 +23,7 @@ namespace Leap.Timesheet.Providers
         private readonly Font _labelFont = new Font(FontFamily.GenericSansSerif, 10, FontStyle.Bold);
         private readonly Font _headerFont = new Font("Arial", 12, FontStyle.Bold);
         private readonly Brush _textBrush = Brushes.Black;
+        private readonly StringFormat _wrapFormat = new StringFormat(StringFormatFlags.NoClip);
         private readonly IList<string> _fields;
 
         /// <summary>
@@ -146,7 +147,7 @@ namespace Leap.Timesheet.Providers
                         var labelSize = e.Graphics.MeasureString(timeEntry.Description, _dataFont, e.MarginBounds.Right - right);
 
                         //textbox
-                        e.Graphics.DrawString(timeEntry.Description, _dataFont, _textBrush, new RectangleF(new PointF(right, top), labelSize));
+                        e.Graphics.DrawString(timeEntry.Description, _dataFont, _textBrush, new RectangleF(new PointF(right, top), labelSize), _wrapFormat);
                         // The row advances by the wrapped height, but never less than one line so
                         // an empty description still takes a row; the +10 adds a gap after it.
                         top += Math.Max(Convert.ToInt32(labelSize.Height), testHeight) + 10;
@@ -158,7 +159,7 @@ namespace Leap.Timesheet.Providers
                         var commentLabelSize = e.Graphics.MeasureString(timeEntry.Comments, _dataFont, e.MarginBounds.Right - right);
 
                         //textbox
-                        e.Graphics.DrawString(timeEntry.Comments, _dataFont, _textBrush, new RectangleF(new PointF(right, top), commentLabelSize));
+                        e.Graphics.DrawString(timeEntry.Comments, _dataFont, _textBrush, new RectangleF(new PointF(right, top), commentLabelSize), _wrapFormat);
                         top += Math.Max(Convert.ToInt32(commentLabelSize.Height), testHeight) + 10;
                         break;
                     case "Units":
@@ -335,7 +336,7 @@ namespace Leap.Timesheet.Providers
                         var labelSize = e.Graphics.MeasureString(costRecovery.Description, _dataFont, e.MarginBounds.Right - right);
 
                         //textbox
-                        e.Graphics.DrawString(costRecovery.Description, _dataFont, _textBrush, new RectangleF(new PointF(right, top), labelSize));
+                        e.Graphics.DrawString(costRecovery.Description, _dataFont, _textBrush, new RectangleF(new PointF(right, top), labelSize), _wrapFormat);
                         top += Math.Max(Convert.ToInt32(labelSize.Height), testHeight) + 10;
                         break;
                     case "Quantity":
@@ -374,7 +375,7 @@ namespace Leap.Timesheet.Providers
                         var commentLabelSize = e.Graphics.MeasureString(costRecovery.Comments, _dataFont, e.MarginBounds.Right - right);
 
                         //textbox
-                        e.Graphics.DrawString(costRecovery.Comments, _dataFont, _textBrush, new RectangleF(new PointF(right, top), commentLabelSize));
+                        e.Graphics.DrawString(costRecovery.Comments, _dataFont, _textBrush, new RectangleF(new PointF(right, top), commentLabelSize), _wrapFormat);
                         top += Math.Max(Convert.ToInt32(commentLabelSize.Height), testHeight) + 10;
                         break;
                     case "Initials":

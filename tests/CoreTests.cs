@@ -171,6 +171,7 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.True(saved[1].HighlightWhenEntered);
             Assert.Equal(100, saved[1].Width);
             Assert.Equal(80, saved[3].Width);
+            Assert.Equal(new Version(System.Windows.Forms.Application.ProductVersion), configuration.GetColoumnsVersion(configuration.ColumnSettingsPath));
 
             App.Views.ViewSelected = App.Views.First(v => v.Name == "Cost Recoveries");
             EditColumnsInDialog();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
@@ -31,40 +32,52 @@ namespace Leap.Timesheet.Providers.Tests
                 if (file != null)
                 {
                     Thread.Sleep(500);
-                    return File.ReadAllText(file);
+                    return file;
                 }
                 Thread.Sleep(200);
             }
             throw new TimeoutException("No PDF was printed");
         }
 
-        private static int PrintAndCountPages(Action print)
+        /// <summary>
+        /// Prints, then gives the number of pages and the text that pdftotext reads off them.
+        /// </summary>
+        private static int PrintAndReadBack(Action print, out string text)
         {
             DateTime since = DateTime.UtcNow;
             print();
-            return Regex.Matches(WaitForNewPdf(since), @"/Type\s*/Page[^s]").Count;
+            string file = WaitForNewPdf(since);
+            var pdftotext = Process.Start(new ProcessStartInfo("pdftotext", "\"" + file + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
+            text = pdftotext.StandardOutput.ReadToEnd();
+            pdftotext.WaitForExit();
+            return Regex.Matches(File.ReadAllText(file), @"/Type\s*/Page[^s]").Count;
         }
 
         [Fact]
-        public void PrintMemoStyle_PrintsOnePageAnEntryOfTimeEntriesAndOfCostRecoveries()
+        public void PrintMemoStyle_PrintsOnePageAnEntryWithItsDescriptionAndComment()
         {
             var matter = new Matter { FileNumber = "2024/001", ClientName = "SMITHJ", ShortDescription = "Purchase" };
             var settings = new PrinterSettings { PrinterName = "PDF" };
-            var fields = new[] { "MatterNumber", "Client", "Description", "Payment", "Value" };
+            var fields = new[] { "MatterNumber", "Client", "Description", "Payment", "Value", "Comment" };
             var entries = new List<TimeEntry>
             {
-                new TimeEntry { Matter = matter, Description = "Attending client", Units = 3, UnitLength = 6, Rate = 300 },
+                new TimeEntry { Matter = matter, Description = "Attending client", Comments = "Called twice", Units = 3, UnitLength = 6, Rate = 300 },
                 new TimeEntry { Matter = matter, Description = "Letter", Units = 1, UnitLength = 6, Rate = 300 }
             };
             var costs = new List<CostRecovery>
             {
                 new CostRecovery { Matter = matter, Description = "Search fee", Quantity = 2, Each = 24.5m },
-                new CostRecovery { Matter = matter, Description = "Courier", Quantity = 1, Each = 18, PaymentMethod = new PaymentMethod { MethodTypeName = "Cheque" } },
+                new CostRecovery { Matter = matter, Description = "Courier", Comments = "Same day", Quantity = 1, Each = 18, PaymentMethod = new PaymentMethod { MethodTypeName = "Cheque" } },
                 new CostRecovery { Matter = matter, Description = "Copies", Quantity = 40, Each = 0.5m }
             };
 
-            Assert.Equal(2, PrintAndCountPages(() => new PrintProvider().PrintMemoStyle(entries, settings, fields)));
-            Assert.Equal(3, PrintAndCountPages(() => new PrintProvider().PrintMemoStyle(costs, settings, fields)));
+            string text;
+            Assert.Equal(2, PrintAndReadBack(() => new PrintProvider().PrintMemoStyle(entries, settings, fields), out text));
+            Assert.Contains("Attending client", text);
+            Assert.Contains("Called twice", text);
+            Assert.Equal(3, PrintAndReadBack(() => new PrintProvider().PrintMemoStyle(costs, settings, fields), out text));
+            Assert.Contains("Courier", text);
+            Assert.Contains("Same day", text);
         }
     }
 }
