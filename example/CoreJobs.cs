@@ -29,7 +29,7 @@ namespace Leap.Timesheet.Example
 
         static void Print(Matter matter)
         {
-            Console.WriteLine(matter == Matter.Empty ? "(no matter)" : matter.FileNumber + " " + matter.ClientName + " " + matter.ShortDescription);
+            Console.WriteLine(matter == null || matter == Matter.Empty ? "(no matter)" : matter.FileNumber + " " + matter.ClientName + " " + matter.ShortDescription);
         }
 
         /// <summary>find-matter [SEARCH]; with "row", Cancel keeps the first time entry's matter.</summary>

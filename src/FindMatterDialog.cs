@@ -295,6 +295,7 @@ namespace Leap.Timesheet.Providers {
 			txtFind.Size = new Size(283, 20);
 			txtFind.TabIndex = 8;
 			txtFind.KeyDown += txtFind_KeyDown;
+			txtFind.TextChanged += txtFind_TextChanged;
 			// 
 			// lblNoResults
 			// 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Leap.Timesheet.ObjectModel;
 using Xunit;
@@ -102,6 +103,70 @@ namespace Leap.Timesheet.Providers.Tests
             App.ViewGrid.IsSelected = false;
             App.ActiveRow = null;
             Assert.Same(Matter.Empty, provider.FindMatter("john"));
+        }
+
+        /// <summary>
+        /// Runs the action once, after the dialog's message loop has run for the given time.
+        /// </summary>
+        private static void After(int milliseconds, Action action)
+        {
+            var timer = new Timer { Interval = milliseconds };
+            timer.Tick += (s, e) =>
+            {
+                timer.Stop();
+                timer.Dispose();
+                action();
+            };
+            timer.Start();
+        }
+
+        /// <summary>
+        /// Delivers Return to the control as the message loop does: pre-processing first, then
+        /// the control's own window procedure when it takes the key as input.
+        /// </summary>
+        private static void PressReturn(Control control)
+        {
+            var message = Message.Create(control.Handle, 0x100, (IntPtr)Keys.Return, IntPtr.Zero);
+            if (!control.PreProcessMessage(ref message))
+                typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { message });
+        }
+
+        [Fact]
+        public void FindMatter_TypingThenPauseSearchesAndReturnTakesTheChosenRow()
+        {
+            var northSale = new Matter { FileNumber = "2024/011", ClientName = "NORTHCO", ShortDescription = "Sale", IsActive = true };
+            App.Matters.Clear();
+            App.Matters.Add(new Matter { FileNumber = "2024/010", ClientName = "NORTHCO", ShortDescription = "Lease", IsActive = true });
+            App.Matters.Add(northSale);
+            App.Matters.Add(new Matter { FileNumber = "2024/012", ClientName = "NORTHCO", ShortDescription = "Will", IsActive = true });
+            App.Matters.Add(new Matter { FileNumber = "2024/013", ClientName = "SOUTHCO", IsActive = true });
+            var rows = new List<int>();
+
+            Ui.WhenShown<FindMatterDialog>(d =>
+            {
+                var find = Ui.Find<TextBox>(d, "txtFind");
+                var grid = Ui.Find<DataGridView>(d, "dataGridView1");
+                find.Text = "";
+                After(600, () =>
+                {
+                    rows.Add(grid.Rows.Count);
+                    find.Text = "north";
+                    After(600, () =>
+                    {
+                        rows.Add(grid.Rows.Count);
+                        if (grid.Rows.Count > 1)
+                        {
+                            grid.Focus();
+                            grid.CurrentCell = grid.Rows[1].Cells[0];
+                            PressReturn(grid);
+                        }
+                        After(600, () => { if (d.Visible) d.Close(); });
+                    });
+                });
+            });
+            Matter chosen = new DialogFindProvider().FindMatter("south");
+            Assert.Equal(new[] { 4, 3 }, rows);
+            Assert.Same(northSale, chosen);
         }
 
         [Fact]

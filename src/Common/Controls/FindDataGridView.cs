@@ -18,6 +18,17 @@ namespace Leap.Timesheet.Common.Controls
             }
             return base.ProcessDialogKey(keyData);
         }
+
+        /// <summary>
+        /// Where Return is an input key (Mono), OnKeyDown has raised KeyDown before this runs;
+        /// the row stays where it is.
+        /// </summary>
+        protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Return)
+                return true;
+            return base.ProcessDataGridViewKey(e);
+        }
     }
 
     /// <summary>
