@@ -502,8 +502,8 @@ namespace Leap.Timesheet.Providers
       // Back to the Login state, so reopening the tab asks for the password again.
       _daStates = DAStates.Login;
       UpdateDisplay();
-      tabControl1.TabPages.Remove(tabPgDataAnalyser);
       tabControl1.SelectedIndex = 0;
+      tabControl1.TabPages.Remove(tabPgDataAnalyser);
     }
 
     private void btnQuery_Click(object sender, EventArgs e)

@@ -144,8 +144,13 @@ namespace Leap.Timesheet.Providers.Tests
             OnTab("tabPgMaintenance");
             Get<CheckBox>("chBxClearAll").Checked = true;
             Click("btnClear");
-            Assert.Null(XmlHelper.Deserialize<Log>(LogHelper.Read(LogPath)).LogItems);
+            Assert.Empty(XmlHelper.Deserialize<Log>(LogHelper.Read(LogPath)).LogItems);
             Assert.Empty(LogMessages());
+
+            Get<CheckBox>("chBxClearAll").Checked = false;
+            Click("btnClear");
+            Assert.Empty(XmlHelper.Deserialize<Log>(LogHelper.Read(LogPath)).LogItems);
+            Assert.True(_view.Visible);
         }
 
         [Fact]
@@ -288,6 +293,13 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.Equal("Query has been cancelled", display.Text);
             Assert.Empty(((DataTable)result.DataSource).Rows);
             Assert.True(Get<Button>("btnQuery").Visible);
+
+            Click("btnClose");
+            System.Windows.Forms.Application.DoEvents();
+            var tabs = Get<TabControl>("tabControl1");
+            Assert.True(_view.Visible);
+            Assert.DoesNotContain(Get<TabPage>("tabPgDataAnalyser"), tabs.TabPages.Cast<TabPage>());
+            Assert.Same(tabs.TabPages[0], tabs.SelectedTab);
         }
     }
 }

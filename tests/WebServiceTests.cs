@@ -52,9 +52,13 @@ namespace Leap.Timesheet.Providers.Tests
             _server.Stop();
         }
 
+        /// <summary>
+        /// Quit ends the program after this; the exception stops the setup flow here instead.
+        /// </summary>
         void OnQuitting(object sender, EventArgs e)
         {
             _quits++;
+            throw new OperationCanceledException();
         }
 
         class Warnings : MessageBoxNotificationProvider
@@ -235,7 +239,8 @@ namespace Leap.Timesheet.Providers.Tests
             _app.ServerSettings = new ServerSettings { FirmCode = firmCode };
             _warnings.Clear();
             _quits = 0;
-            new SetupProvider().SetupLaServerSettings();
+            try { new SetupProvider().SetupLaServerSettings(); }
+            catch (OperationCanceledException) { }
         }
 
         static string LocalSettings(string address)
@@ -253,14 +258,15 @@ namespace Leap.Timesheet.Providers.Tests
 
             Setup(LocalSettings(_la), "2002");
             Assert.Contains("Different Firm Code Detected", _warnings.Single());
+            Assert.Equal("2002", _app.ServerSettings.FirmCode);
             Assert.Equal(1, _quits);
 
             Setup(null);
             Assert.Contains("location file not found", _warnings.Single());
             Setup("<LaLocalSettings><WebserviceAddress></WebserviceAddress></LaLocalSettings>");
-            Assert.Contains("not setup properly", _warnings[0]);
+            Assert.Contains("not setup properly", _warnings.Single());
             Setup("not xml");
-            Assert.Contains("not setup properly", _warnings[0]);
+            Assert.Contains("not setup properly", _warnings.Single());
 
             _server.Store.Data.VersionDate = new DateTime(2010, 5, 1);
             Setup(LocalSettings(_la));
@@ -269,7 +275,7 @@ namespace Leap.Timesheet.Providers.Tests
 
             _server.Stop();
             Setup(LocalSettings(_la));
-            Assert.Contains("cannot connect", _warnings[0]);
+            Assert.Contains("cannot connect", _warnings.Single());
         }
 
         [Fact]

@@ -44,7 +44,7 @@ namespace Leap.Timesheet.ObjectModel
         }
 
         /// <summary>
-        /// Raised by Quit, before the running message loop is told to end.
+        /// Raised by Quit, before the program ends.
         /// </summary>
         public event EventHandler Quitting;
 
@@ -156,8 +156,8 @@ namespace Leap.Timesheet.ObjectModel
         {
             if (Quitting != null)
                 Quitting(this, EventArgs.Empty);
-            if (System.Windows.Forms.Application.MessageLoop)
-                System.Windows.Forms.Application.Exit();
+            System.Windows.Forms.Application.Exit();
+            Environment.Exit(0);
         }
     }
 }

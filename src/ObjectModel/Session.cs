@@ -17,10 +17,13 @@ namespace Leap.Timesheet.ObjectModel
         FATAL
     }
 
+    /// <summary>
+    /// A log with no entries holds an empty list, so an empty log reads back empty.
+    /// </summary>
     [XmlRoot("Log")]
     public class Log
     {
-        public LogItem[] LogItems { get; set; }
+        public LogItem[] LogItems { get; set; } = new LogItem[0];
     }
 
     public class LogException
