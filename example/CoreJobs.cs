@@ -85,7 +85,8 @@ namespace Leap.Timesheet.Example
             app.UserSettings = app.ConfigurationProvider.LoadUserSettings() ?? new UserSettings();
             LoadColumns(app.Columns, app.ConfigurationProvider.GetColumns(app.Columns));
             app.OptionsProvider.EditUserPreferences();
-            Console.WriteLine("Value read only: " + app.Columns.FindByName("Value").IsReadOnly + ", download days: " + app.UserSettings.DownloadDays);
+            Column value = app.Columns.FindByName("Value");
+            Console.WriteLine((value == null ? "" : "Value read only: " + value.IsReadOnly + ", ") + "download days: " + app.UserSettings.DownloadDays);
         }
 
         /// <summary>local-settings: saves and reads back auto text, server settings, user settings and worksheets.</summary>
@@ -96,6 +97,7 @@ namespace Leap.Timesheet.Example
             Console.WriteLine("Auto text: " + string.Join(", ", configuration.LoadAutoText().Select(a => a.Key + "=" + a.Text)));
             configuration.SaveServerSettings(Application.Instance.ServerSettings);
             Console.WriteLine("Server: " + configuration.GetServerSettings().Address);
+            Application.Instance.UserSettings = configuration.LoadUserSettings() ?? new UserSettings();
             configuration.SaveUserSettings();
             Console.WriteLine("User settings of " + Application.Instance.ActiveUser.Id + ": download days " + configuration.LoadUserSettings().DownloadDays);
             configuration.SaveWorksheets(Application.Instance.ActiveUser.Id, Data.Staff.Select(s => s.Id).ToList());

@@ -31,8 +31,7 @@ namespace Leap.Timesheet.Example
         {
             Database.InitialiseDatabase();
             var firm = new Firm { FirmCode = int.Parse(Arg(args, 0)) };
-            if (Arg(args, 1) != "")
-                firm.Id = int.Parse(Arg(args, 1));
+            firm.Id = Number(args, 1);
             firm.IsLockOut = Array.IndexOf(args, "lockout") >= 0;
             firm.IsResynch = Array.IndexOf(args, "resynch") >= 0;
             firm.Save();

@@ -413,7 +413,7 @@ namespace Leap.Timesheet.Providers
         if (dgvSessionMessage != null && dgvSessionMessage.RowCount > 0)
         {
           dgvSessionMessage.FirstDisplayedScrollingRowIndex = dgvSessionMessage.RowCount - 1;
-          dgvSessionMessage.Rows[dgvSessionMessage.RowCount - 1].Selected = true;
+          dgvSessionMessage.CurrentCell = dgvSessionMessage.Rows[dgvSessionMessage.RowCount - 1].Cells[0];
         }
 
         dgvSessionMessage.Invalidate();

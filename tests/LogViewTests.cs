@@ -160,13 +160,16 @@ namespace Leap.Timesheet.Providers.Tests
             _app.ReportStatus("first " + mark);
             _app.ReportStatus("last " + mark);
             Open();
+            var grid = Get<DataGridView>("dgvSessionMessage");
             OnTab("tabPgSessionMessage");
+            Assert.Equal(new[] { grid.RowCount - 1 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
             Click("btnSessionMessageRefresh");
 
-            var rows = Get<DataGridView>("dgvSessionMessage").Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList();
+            var rows = grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).ToList();
             Assert.Equal(_app.ReportStatusList.Count, rows.Count);
             Assert.Equal("last " + mark, ((LogItem)rows.Last().DataBoundItem).Message);
-            Assert.True(rows.Last().Selected);
+            Assert.Equal(new[] { rows.Last() }, grid.SelectedRows.Cast<DataGridViewRow>());
+            Assert.Equal(rows.Count - 1, grid.CurrentCell.RowIndex);
 
             string file = Path.Combine(_folder, "session.xml");
             Ui.WhenShown<Form>(dialog =>
