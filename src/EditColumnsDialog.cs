@@ -195,9 +195,8 @@ namespace Leap.Timesheet.Providers {
                 cbFieldHighlight.Enabled = true;
                 cbFieldHighlight.Checked = highlighted;
             } else {
-                // Setting Checked raises CheckedChanged, and the handler writes it back to the
-                // selected column; clearing it for a non-editable column writes false to that
-                // column if it is found.
+                // Setting Checked raises CheckedChanged; the handler leaves the column alone while
+                // the checkbox is disabled, so the stored highlight setting is kept.
                 cbFieldHighlight.Enabled = false;
                 cbFieldHighlight.Checked = false;
             }
@@ -224,7 +223,7 @@ namespace Leap.Timesheet.Providers {
             // This also runs when the checkbox is set in code, including when the selection
             // changes, so it can write the value that was just read back to the same column.
             Column column = FindColumn((string)lbSelectedColumns.SelectedItem);
-            if ((object)column != null) {
+            if ((object)column != null && cbFieldHighlight.Enabled) {
                 column.HighlightWhenEntered = cbFieldHighlight.Checked;
             }
         }

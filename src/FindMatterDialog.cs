@@ -109,8 +109,7 @@ namespace Leap.Timesheet.Providers {
 				}
 			}
 
-			// The grid has no selection after a refill, so OK stays enabled only through a later
-			// SelectionChanged.
+			// The grid has no selection after a refill, so OK stays disabled until a row is chosen.
 			if (_results.Count > 0) {
 				dataGridView1.ClearSelection();
 			} else {
@@ -119,6 +118,7 @@ namespace Leap.Timesheet.Providers {
 			}
 
 			_searching = false;
+			dataGridView1_SelectionChanged(dataGridView1, EventArgs.Empty);
 			Cursor.Current = Cursors.Default;
 			SetFocus();
 		}
@@ -142,8 +142,8 @@ namespace Leap.Timesheet.Providers {
 		}
 
 		/// <summary>
-		/// Selection events raised while Search clears and refills the bound list are ignored, so
-		/// _matter keeps its value during a refresh.
+		/// Selection events raised while Search clears and refills the bound list are ignored;
+		/// Search calls this once the list is refilled.
 		/// </summary>
 		private void dataGridView1_SelectionChanged(object sender, EventArgs e) {
 			if (!_searching) {

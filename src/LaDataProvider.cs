@@ -48,14 +48,14 @@ namespace Leap.Timesheet.Providers
 	    }
 
         /// <summary>
-        /// Reads an integer app setting in milliseconds. If the conversion throws, the error is
-        /// logged and the given default is returned instead.
+        /// Reads an integer app setting in milliseconds. If the setting is missing or not a number,
+        /// the error is logged and the given default is returned instead.
         /// </summary>
         private static int GetTimeout(string settingName, int defaultTimeout)
         {
             try
             {
-                return Convert.ToInt32(ConfigurationManager.AppSettings[settingName]);
+                return int.Parse(ConfigurationManager.AppSettings[settingName]);
             }
             catch (Exception ex)
             {

@@ -28,7 +28,7 @@ namespace Leap.Timesheet.Providers
     private readonly string _logPath = GeneralUtilities.ApplicationDataDirectory + "\\Timesheet_log.txt";
     private readonly string _tempLogPath = GeneralUtilities.ApplicationDataDirectory + "\\Temp_log.txt";
 
-    private Log _log;
+    private Log _log = new Log();
     private List<LogItem> _filteredLogItems = new List<LogItem>();
 
     /// <summary>
@@ -219,6 +219,8 @@ namespace Leap.Timesheet.Providers
 
       txtbxType.Text = item.Type;
       txtbxMsg.Text = item.Message;
+      txtbxExceptionMsg.Text = txtbxExceptionType.Text = txtbxStackTrace.Text = String.Empty;
+      txtbxInnerExceType.Text = txtbxInnerExcepMsg.Text = String.Empty;
 
       if (item.LogException != null)
       {
@@ -494,7 +496,7 @@ namespace Leap.Timesheet.Providers
       }
 
       // The first node is preselected so a query runs against it without a click.
-      twFolders.SelectedNode = twFolders.Nodes[0];
+      if (twFolders.Nodes.Count > 0) twFolders.SelectedNode = twFolders.Nodes[0];
     }
 
     private void btnClose_Click(object sender, EventArgs e)
@@ -625,8 +627,14 @@ namespace Leap.Timesheet.Providers
       }
 
       // ExecuteQuery runs on the worker thread started in btnQuery_Click. NotifyLoaded touches
-      // controls, so it must be marshalled back to the UI thread here.
-      Invoke(new Action(() => NotifyLoaded(success)));
+      // controls, so it must be marshalled back to the UI thread here. A form closed while the
+      // query ran has nothing left to show the result on.
+      try
+      {
+        Invoke(new Action(() => NotifyLoaded(success)));
+      }
+      catch (ObjectDisposedException) {}
+      catch (InvalidOperationException) {}
     }
 
     private void NotifyLoaded(bool bIsSuccessful)
@@ -685,7 +693,12 @@ namespace Leap.Timesheet.Providers
 
         tbQuery.Focus();
       }
-      catch {}
+      catch (Exception ex)
+      {
+        // A failed folder listing leaves the page at the login.
+        _daStates = DAStates.Login;
+        LogHelper.LogError("Unable to list the data folders.", ex);
+      }
     }
 
     private void btnOk_Click(object sender, EventArgs e)
@@ -791,8 +804,7 @@ namespace Leap.Timesheet.Providers
     {
         // Each finished test bumps the count. The run is complete once the count reaches the
         // total, for example, the third of three.
-        _testCount++;
-        var IsCompleted = _testCount >= _totalTest;
+        var IsCompleted = Interlocked.Increment(ref _testCount) >= _totalTest;
 
         // Callbacks may arrive on a test's own thread, and grid updates must run on the UI thread.
         if (InvokeRequired)

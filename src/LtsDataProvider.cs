@@ -915,9 +915,9 @@ namespace Leap.Timesheet.Providers
             byte[] response;
             response = Service.LogOn(data, usr, pwd, machineName);
 
-            // A parse failure is written to the console and null is returned. A response that is
-            // present but empty also gives null.
-            if (response.Length > 0)
+            // A parse failure is written to the console and null is returned. A null or empty
+            // response also gives null.
+            if (response != null && response.Length > 0)
             {
                 string str = System.Text.Encoding.ASCII.GetString(response);
                 try
@@ -943,7 +943,7 @@ namespace Leap.Timesheet.Providers
 
             // Unlike the other LogOn overload, a parse error here is not caught and reaches the
             // caller.
-            if (response.Length > 0)
+            if (response != null && response.Length > 0)
             {
                 string str = System.Text.Encoding.ASCII.GetString(response);
                 result = XmlHelper.Deserialize<LaLogOnResponse>(str);

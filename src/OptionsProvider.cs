@@ -30,6 +30,7 @@ namespace Leap.Timesheet.Providers
 
             if (dialog.ShowDialog() != DialogResult.OK)
             {
+                dialog.Dispose();
                 return;
             }
 
@@ -72,6 +73,7 @@ namespace Leap.Timesheet.Providers
                     }
                 }
             }
+            dialog.Dispose();
 
             try
             {
@@ -102,20 +104,20 @@ namespace Leap.Timesheet.Providers
 
         public override void EditUserPreferences()
         {
-            UserPreferencesDialog dialog = new UserPreferencesDialog(Timesheet.ObjectModel.Application.Instance.UserSettingsService);
-            dialog.ShowDialog();
+            using (UserPreferencesDialog dialog = new UserPreferencesDialog(Timesheet.ObjectModel.Application.Instance.UserSettingsService))
+                dialog.ShowDialog();
         }
 
         public override void EditServerSettings()
         {
-            ServerPreferencesDialog dialog = new ServerPreferencesDialog();
-            dialog.ShowDialog();
+            using (ServerPreferencesDialog dialog = new ServerPreferencesDialog())
+                dialog.ShowDialog();
         }
 
         public override void EditAutoText()
         {
-            AutoTextDialog dialog = new AutoTextDialog(Timesheet.ObjectModel.Application.Instance.AutoTextCollection);
-            dialog.ShowDialog();
+            using (AutoTextDialog dialog = new AutoTextDialog(Timesheet.ObjectModel.Application.Instance.AutoTextCollection))
+                dialog.ShowDialog();
         }
     }
 }

@@ -43,12 +43,12 @@ namespace Leap.Timesheet.Providers
         }
 
         /// <summary>
-        /// This constructor leaves _fields null, so printing through it throws when the field loop
-        /// starts.
+        /// Prints the one entry with the fields of the visible time entry columns.
         /// </summary>
         public PrintMemoStyleDocument(TimeEntry timeEntry)
         {
             _timeEntries = new List<TimeEntry> { timeEntry };
+            _fields = Application.Instance.Columns.VisibleColumns;
         }
 
         protected override void OnBeginPrint(PrintEventArgs e)
@@ -106,7 +106,7 @@ namespace Leap.Timesheet.Providers
             headerTop = e.MarginBounds.Top - (10 + height);
             recordTop = e.MarginBounds.Top - 10;
             e.Graphics.DrawString("Leap Time Sheet Entry", _headerFont, _textBrush, left, headerTop);
-            e.Graphics.DrawLine(new Pen(Brushes.Black, 3), new Point(left, recordTop), new Point(e.MarginBounds.Right, recordTop));
+            using (var pen = new Pen(Brushes.Black, 3)) e.Graphics.DrawLine(pen, new Point(left, recordTop), new Point(e.MarginBounds.Right, recordTop));
             top = e.MarginBounds.Top;
 
             // calc primary height
@@ -297,7 +297,7 @@ namespace Leap.Timesheet.Providers
             int headerTop = e.MarginBounds.Top - (10 + height);
             int recordTop = e.MarginBounds.Top - 10;
             e.Graphics.DrawString("Leap Cost Recovery Entry", _headerFont, _textBrush, left, headerTop);
-            e.Graphics.DrawLine(new Pen(Brushes.Black, 3), new Point(left, recordTop), new Point(e.MarginBounds.Right, recordTop));
+            using (var pen = new Pen(Brushes.Black, 3)) e.Graphics.DrawLine(pen, new Point(left, recordTop), new Point(e.MarginBounds.Right, recordTop));
             top = e.MarginBounds.Top;
 
             // calc primary height

@@ -4,8 +4,8 @@ namespace Leap.Timesheet.Providers {
         public override DialogResult ShowServerSettingDialog() {
             // A new dialog is built on every call, so no state carries over from one opening to
             // the next.
-            ServerPreferencesDialog dialog = new ServerPreferencesDialog();
-            return dialog.ShowDialog();
+            using (ServerPreferencesDialog dialog = new ServerPreferencesDialog())
+                return dialog.ShowDialog();
         }
     }
 }

@@ -141,6 +141,7 @@ namespace Leap.Timesheet.Providers.Tests
             App.Matters.Add(new Matter { FileNumber = "2024/012", ClientName = "NORTHCO", ShortDescription = "Will", IsActive = true });
             App.Matters.Add(new Matter { FileNumber = "2024/013", ClientName = "SOUTHCO", IsActive = true });
             var rows = new List<int>();
+            bool okAfterNewSearch = true;
 
             Ui.WhenShown<FindMatterDialog>(d =>
             {
@@ -154,6 +155,7 @@ namespace Leap.Timesheet.Providers.Tests
                     After(600, () =>
                     {
                         rows.Add(grid.Rows.Count);
+                        okAfterNewSearch = Ui.Find<Button>(d, "btnOK").Enabled;
                         if (grid.Rows.Count > 1)
                         {
                             grid.Focus();
@@ -166,6 +168,8 @@ namespace Leap.Timesheet.Providers.Tests
             });
             Matter chosen = new DialogFindProvider().FindMatter("south");
             Assert.Equal(new[] { 4, 3 }, rows);
+            // The first search's row is no longer chosen once the list is refilled.
+            Assert.False(okAfterNewSearch);
             Assert.Same(northSale, chosen);
         }
 

@@ -113,6 +113,10 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.Equal("disk", Get<TextBox>("txtbxInnerExcepMsg").Text);
 
             types.SelectedIndex = 0;
+            grid.Rows[0].Selected = true;
+            Assert.Equal("one", Get<TextBox>("txtbxMsg").Text);
+            Assert.Equal("", Get<TextBox>("txtbxExceptionMsg").Text);
+            Assert.Equal("", Get<TextBox>("txtbxInnerExcepMsg").Text);
             var from = Get<DateTimePicker>("dateTimePickerFrom");
             from.Value = DateTime.Today.AddDays(1);
             Assert.Empty(LogMessages());
@@ -123,6 +127,13 @@ namespace Leap.Timesheet.Providers.Tests
         [Fact]
         public void ClearRemovesTheChosenDatesOrAllAndRefreshRereads()
         {
+            // With no log file yet, clearing by dates writes an empty log.
+            Open();
+            OnTab("tabPgMaintenance");
+            Click("btnClear");
+            Assert.Empty(XmlHelper.Deserialize<Log>(LogHelper.Read(LogPath)).LogItems);
+            _view.Dispose();
+
             var old = new LogItem { DateTime = "2020-01-01T10:00:00", Type = "INFO", Message = "old" };
             LogHelper.Write(LogPath, Path.Combine(_folder, "Temp_log.txt"), XmlHelper.Serialize(new Log { LogItems = new[] { old } }));
             LogHelper.LogInfo("new");
@@ -303,6 +314,11 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.True(_view.Visible);
             Assert.DoesNotContain(Get<TabPage>("tabPgDataAnalyser"), tabs.TabPages.Cast<TabPage>());
             Assert.Same(tabs.TabPages[0], tabs.SelectedTab);
+
+            // A query that ends after the window was closed has no window left to show its result.
+            _view.Close();
+            typeof(LogView).GetField("_sqlQuery", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(_view, "SELECT 1");
+            typeof(LogView).GetMethod("ExecuteQuery", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_view, null);
         }
     }
 }

@@ -78,6 +78,11 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.Equal(3, PrintAndReadBack(() => new PrintProvider().PrintMemoStyle(costs, settings, fields), out text));
             Assert.Contains("Courier", text);
             Assert.Contains("Same day", text);
+
+            // One entry alone prints on a page of its own.
+            var preview = new PreviewPrintController();
+            new PrintMemoStyleDocument(entries[0]) { PrintController = preview }.Print();
+            Assert.Single(preview.GetPreviewPageInfo());
         }
     }
 }

@@ -101,6 +101,10 @@ namespace Leap.Timesheet.Providers.Tests
             Assert.False(_server.Store.Connections.ContainsKey(response.ConnectionId));
             Assert.Throws<InvalidConnectionIdException>(() => provider.FetchClientList(0));
 
+            // A timeout missing from the settings is the default one.
+            var timeout = typeof(LaDataProvider).GetMethod("GetTimeout", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.Equal(4000, timeout.Invoke(null, new object[] { "LacMissingTimeoutInMs", 4000 }));
+
             _server.Store.Data.MaxConcurrentUsers = 1;
             int first = provider.LogOn("efox", "fox9", "PC3").ConnectionId;
             Assert.NotEqual(first, provider.LogOn("efox", "fox9", "PC3").ConnectionId);
