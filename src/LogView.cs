@@ -633,7 +633,6 @@ namespace Leap.Timesheet.Providers
       {
         Invoke(new Action(() => NotifyLoaded(success)));
       }
-      catch (ObjectDisposedException) {}
       catch (InvalidOperationException) {}
     }
 
