@@ -82,14 +82,14 @@ namespace Leap.Timesheet.Providers {
 
         private static string SelectedViewName() {
             View selectedView = Application.Instance.Views.ViewSelected;
-            return (object)selectedView != null ? selectedView.Name : string.Empty;
+            return selectedView != null ? selectedView.Name : string.Empty;
         }
 
         private static Column FindColumn(string columnName) {
             // Cost recovery views look columns up in a separate column set, so the same name can
             // resolve to a different column depending on the selected view.
             if (SelectedViewName().Equals(CostRecoveriesViewName)) {
-                return ((Columns)Application.Instance.CostRecoveryColumns).FindByName(columnName);
+                return Application.Instance.CostRecoveryColumns.FindByName(columnName);
             }
             return Application.Instance.Columns.FindByName(columnName);
         }
@@ -174,7 +174,7 @@ namespace Leap.Timesheet.Providers {
             Column column;
             string compulsoryName;
             if (SelectedViewName().Equals(CostRecoveriesViewName)) {
-                Columns costRecoveryColumns = (Columns)Application.Instance.CostRecoveryColumns;
+                Columns costRecoveryColumns = Application.Instance.CostRecoveryColumns;
                 column = costRecoveryColumns.FindByName(selectedName);
                 // A name found in the compulsory list cannot be moved out of the visible columns.
                 compulsoryName = costRecoveryColumns.CompulsoryColumns.Find(name => name == selectedName);
@@ -186,7 +186,7 @@ namespace Leap.Timesheet.Providers {
             bool highlighted = false;
             bool editable = false;
             // Memo columns and read-only columns never offer highlighting.
-            if ((object)column != null && !(column is MemoColumn)) {
+            if (column != null && !(column is MemoColumn)) {
                 highlighted = column.HighlightWhenEntered;
                 editable = !column.IsReadOnly;
             }
@@ -223,7 +223,7 @@ namespace Leap.Timesheet.Providers {
             // This also runs when the checkbox is set in code, including when the selection
             // changes, so it can write the value that was just read back to the same column.
             Column column = FindColumn((string)lbSelectedColumns.SelectedItem);
-            if ((object)column != null && cbFieldHighlight.Enabled) {
+            if (column != null && cbFieldHighlight.Enabled) {
                 column.HighlightWhenEntered = cbFieldHighlight.Checked;
             }
         }

@@ -169,7 +169,7 @@ namespace Leap.Timesheet.Providers
                 return null;
             }
 
-            return (List<AutoText>)XmlHelper.GetXmlConfiguration<List<AutoText>>(this.AutoTextPath);
+            return XmlHelper.GetXmlConfiguration<List<AutoText>>(this.AutoTextPath);
         }
 
         public override void SaveAutoText(List<AutoText> items)
@@ -192,7 +192,7 @@ namespace Leap.Timesheet.Providers
                 return null;
             }
 
-            return (ServerSettings)XmlHelper.GetXmlConfiguration<ServerSettings>(Application.Instance.ServerSettingsPath);
+            return XmlHelper.GetXmlConfiguration<ServerSettings>(Application.Instance.ServerSettingsPath);
         }
 
         public override void SaveServerSettings(ServerSettings serverSettings)
@@ -227,7 +227,7 @@ namespace Leap.Timesheet.Providers
             }
 
             Timesheet.ObjectModel.UserSettings settings =
-                                    (Timesheet.ObjectModel.UserSettings)XmlHelper.GetXmlConfiguration<Timesheet.ObjectModel.UserSettings>(fullPath);
+                                    XmlHelper.GetXmlConfiguration<Timesheet.ObjectModel.UserSettings>(fullPath);
 
             return settings;
         }
@@ -264,7 +264,7 @@ namespace Leap.Timesheet.Providers
                 return null;
             }
 
-            XmlWorksheetCollection xWorksheets = (XmlWorksheetCollection)XmlHelper.GetXmlConfiguration<XmlWorksheetCollection>(fullPath);
+            XmlWorksheetCollection xWorksheets = XmlHelper.GetXmlConfiguration<XmlWorksheetCollection>(fullPath);
 
             if (xWorksheets == null)
                 throw new ConfigurationException("Problem Loading Worksheet Settings");
