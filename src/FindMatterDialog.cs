@@ -181,8 +181,8 @@ namespace Leap.Timesheet.Providers {
 			}
             if (Application.Instance.CostRecoveryGridView.IsSelected && Application.Instance.CostRecoveryActiveRow != null)
 			{
-                var timeEntry = (CostRecovery)Application.Instance.CostRecoveryActiveRow;
-			    return timeEntry.Matter;
+                var costRecovery = (CostRecovery)Application.Instance.CostRecoveryActiveRow;
+			    return costRecovery.Matter;
 			}
 
 			return Matter.Empty;

@@ -190,9 +190,9 @@ namespace Leap.Timesheet.Providers
 		/// <summary>
 		/// The ids are sent to the server as one comma-delimited string.
 		/// </summary>
-		public override LaClientMultiple FetchClientMultiple(int[] IdList)
+		public override LaClientMultiple FetchClientMultiple(int[] idList)
 		{
-			string csv = GeneralUtilities.ToCommaDelimitedString(IdList);
+			string csv = GeneralUtilities.ToCommaDelimitedString(idList);
 
 			byte[] byteArray = null;
 

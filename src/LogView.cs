@@ -799,24 +799,24 @@ namespace Leap.Timesheet.Providers
         dgvSystemTest.Sort(dgvSystemTest.Columns[0], ListSortDirection.Ascending);
     }
 
-    private void ReceiveTestResult(SystemTest.SystemTest Result)
+    private void ReceiveTestResult(SystemTest.SystemTest result)
     {
         // Each finished test bumps the count. The run is complete once the count reaches the
         // total, for example, the third of three.
-        var IsCompleted = Interlocked.Increment(ref _testCount) >= _totalTest;
+        var isCompleted = Interlocked.Increment(ref _testCount) >= _totalTest;
 
         // Callbacks may arrive on a test's own thread, and grid updates must run on the UI thread.
         if (InvokeRequired)
         {
-            this.Invoke(new Action(() => UpdateTestResult(Result, IsCompleted)));
+            this.Invoke(new Action(() => UpdateTestResult(result, isCompleted)));
         }
-        else UpdateTestResult(Result, IsCompleted);
+        else UpdateTestResult(result, isCompleted);
     }
 
-    private void UpdateTestResult(SystemTest.SystemTest Result, bool IsCompleted)
+    private void UpdateTestResult(SystemTest.SystemTest result, bool isCompleted)
     {
-        if (dgvSystemTest != null && Result != null) dgvSystemTest.Rows.Add(new object[] { Result.TestId, Result.TestDescription.ToString(), Result.TestStartTime.ToString("yyyy-MM-dd"), Result.TestStopTime.ToString("HH:mm:ss"), Result.TestResult.ToString(), Result.ErrorMessage.ToString() });
-        if (IsCompleted) btnSystemTest.Enabled = true;
+        if (dgvSystemTest != null && result != null) dgvSystemTest.Rows.Add(new object[] { result.TestId, result.TestDescription.ToString(), result.TestStartTime.ToString("yyyy-MM-dd"), result.TestStopTime.ToString("HH:mm:ss"), result.TestResult.ToString(), result.ErrorMessage.ToString() });
+        if (isCompleted) btnSystemTest.Enabled = true;
     }
     private void PopulateSoftwareVersion()
     {

@@ -12,20 +12,20 @@ namespace Leap.Timesheet.Providers
         public override void EditColumns()
         {
             EditColumnsDialog dialog;
-            List<Column> Columns;
+            List<Column> columns;
             // With no view selected the name is empty and the normal column set is edited.
-            string Interface = Application.Instance.Views.ViewSelected != null ? Application.Instance.Views.ViewSelected.Name : string.Empty;
-            if (Interface.Equals("Cost Recoveries"))
+            string viewName = Application.Instance.Views.ViewSelected != null ? Application.Instance.Views.ViewSelected.Name : string.Empty;
+            if (viewName.Equals("Cost Recoveries"))
             {
                 dialog = new EditColumnsDialog(Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.VisibleColumns, Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.HiddenColumns);
                 // The current columns are copied before the collection is cleared, so existing
                 // Column objects, with their settings, can be reused for keys the user keeps.
-                Columns = Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.ToList();
+                columns = Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.ToList();
             }
             else
             {
                 dialog = new EditColumnsDialog(Timesheet.ObjectModel.Application.Instance.Columns.VisibleColumns, Timesheet.ObjectModel.Application.Instance.Columns.HiddenColumns);
-                Columns = Timesheet.ObjectModel.Application.Instance.Columns.ToList();
+                columns = Timesheet.ObjectModel.Application.Instance.Columns.ToList();
             }
 
             if (dialog.ShowDialog() != DialogResult.OK)
@@ -34,7 +34,7 @@ namespace Leap.Timesheet.Providers
                 return;
             }
 
-            if (Interface.Equals("Cost Recoveries"))
+            if (viewName.Equals("Cost Recoveries"))
             {
                 // Cleared only after OK; cancelling leaves the columns untouched.
                 Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.Clear();
@@ -47,10 +47,10 @@ namespace Leap.Timesheet.Providers
             // The dialog's key order becomes the column order.
             foreach (string key in dialog.VisibleColumns)
             {
-                Column column = Columns.Find(delegate(Column col) { return col.Key == key; });
+                Column column = columns.Find(delegate(Column col) { return col.Key == key; });
                 if (column != null)
                 {
-                    if (Interface.Equals("Cost Recoveries"))
+                    if (viewName.Equals("Cost Recoveries"))
                     {
                         Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.Add(column);
                     }
@@ -63,7 +63,7 @@ namespace Leap.Timesheet.Providers
                 {
                     // A key without an existing column, such as one moved from the hidden list,
                     // gets a new column 80 wide.
-                    if (Interface.Equals("Cost Recoveries"))
+                    if (viewName.Equals("Cost Recoveries"))
                     {
                         Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns.Add(ColumnSource.GetColumn(ColumnSource.GetAllCostRecoveryColumns(Timesheet.ObjectModel.Application.Instance.CostRecoveryColumns), key, 80));
                     }
@@ -77,7 +77,7 @@ namespace Leap.Timesheet.Providers
 
             try
             {
-                if (Interface.Equals("Cost Recoveries"))
+                if (viewName.Equals("Cost Recoveries"))
                 {
                     // The loaded flag is set before saving, presumably so the edited set counts as
                     // loaded rather than being replaced by a later load.

@@ -99,8 +99,8 @@ namespace Leap.Timesheet.Providers
             var timeEntry = _timeEntries[_index];
             // The header line height is measured with a sample string so the title can sit just
             // above the top margin.
-            var testSizef2 = e.Graphics.MeasureString("Testing", _headerFont);
-            var height = Convert.ToInt32(testSizef2.Height);
+            var headerSize = e.Graphics.MeasureString("Testing", _headerFont);
+            var height = Convert.ToInt32(headerSize.Height);
             // The title and a 3-wide rule are drawn inside the top margin: the rule 10 units above
             // it, the title one header line higher, so field rows start exactly at the margin.
             headerTop = e.MarginBounds.Top - (10 + height);
@@ -236,7 +236,7 @@ namespace Leap.Timesheet.Providers
                         top += testHeight;
                         break;
                     case "Hold":
-                        DrawLabelAndData(e, top, left, right, "Hold", timeEntry.IsHeld ? "Yes" : "No"); ;
+                        DrawLabelAndData(e, top, left, right, "Hold", timeEntry.IsHeld ? "Yes" : "No");
                         top += testHeight;
                         break;
                     #endregion
@@ -292,8 +292,8 @@ namespace Leap.Timesheet.Providers
             }
 
             var costRecovery = _costRecoveries[_index];
-            var testSizef2 = e.Graphics.MeasureString("Testing", _headerFont);
-            var height = Convert.ToInt32(testSizef2.Height);
+            var headerSize = e.Graphics.MeasureString("Testing", _headerFont);
+            var height = Convert.ToInt32(headerSize.Height);
             int headerTop = e.MarginBounds.Top - (10 + height);
             int recordTop = e.MarginBounds.Top - 10;
             e.Graphics.DrawString("Leap Cost Recovery Entry", _headerFont, _textBrush, left, headerTop);

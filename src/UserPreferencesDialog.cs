@@ -64,7 +64,7 @@ namespace Leap.Timesheet.Providers
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnOK_Click(object sender, EventArgs e)
         {
             _userSettingsService.UserSettings.SingleActive = cbSingleActiveTimer.Checked;
             _userSettingsService.UserSettings.StartOnNew = cbStartTimerOnCreation.Checked;
@@ -219,7 +219,7 @@ namespace Leap.Timesheet.Providers
             btnOK.TabIndex = 2;
             btnOK.Text = "OK";
             btnOK.UseVisualStyleBackColor = true;
-            btnOK.Click += new System.EventHandler(button1_Click);
+            btnOK.Click += new System.EventHandler(btnOK_Click);
             // 
             // btnCancel
             // 
