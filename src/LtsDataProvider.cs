@@ -708,8 +708,6 @@ namespace Leap.Timesheet.Providers
 
         public override LaTimeEntryList GetTimeEntryList(Authentication auth, int staffBilledByCu, int seqNumber, int invStatusSeqNumber)
         {
-            LaTimeEntryList result = new LaTimeEntryList();
-
             string xmlSerializedObject = XmlHelper.Serialize<Authentication>(auth);
 
             byte[] data = System.Text.Encoding.ASCII.GetBytes(xmlSerializedObject);
@@ -732,8 +730,7 @@ namespace Leap.Timesheet.Providers
             if (objTimeEntryList == null)
                 return null;
 
-            result = objTimeEntryList;
-            return result;
+            return objTimeEntryList;
         }
 
         /// <summary>

@@ -226,10 +226,7 @@ namespace Leap.Timesheet.Providers
                 return null;
             }
 
-            Timesheet.ObjectModel.UserSettings settings =
-                                    XmlHelper.GetXmlConfiguration<Timesheet.ObjectModel.UserSettings>(fullPath);
-
-            return settings;
+            return XmlHelper.GetXmlConfiguration<Timesheet.ObjectModel.UserSettings>(fullPath);
         }
 
         public override void SaveUserSettings()
