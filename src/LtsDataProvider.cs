@@ -725,12 +725,7 @@ namespace Leap.Timesheet.Providers
             // The response is decoded to a string before parsing. The other methods hand the raw
             // bytes to XmlHelper.
             string str = System.Text.Encoding.ASCII.GetString(response);
-            LaTimeEntryList objTimeEntryList = XmlHelper.Deserialize<LaTimeEntryList>(str);
-
-            if (objTimeEntryList == null)
-                return null;
-
-            return objTimeEntryList;
+            return XmlHelper.Deserialize<LaTimeEntryList>(str);
         }
 
         /// <summary>
